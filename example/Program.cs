@@ -32,9 +32,9 @@ public static class Program
         decompte.ContainerAlerte.alpha = 0;
         decompte.ContainerAlerte.interactable = false;
         decompte.ContainerAlerte.blocksRaycasts = false;
-        decompte.panelAlerte = Enfant<Transform>(decompte.ContainerAlerte, "panelAlerte").gameObject;
-        decompte.panelDEVISCREE = Enfant<Transform>(decompte.ContainerAlerte, "panelDEVISCREE").gameObject;
-        decompte.panelNumDevis = Enfant<Transform>(decompte.ContainerAlerte, "panelNumDevis").gameObject;
+        decompte.panelAlerte = Objet(decompte.ContainerAlerte, "panelAlerte");
+        decompte.panelDEVISCREE = Objet(decompte.ContainerAlerte, "panelDEVISCREE");
+        decompte.panelNumDevis = Objet(decompte.ContainerAlerte, "panelNumDevis");
         decompte.textNumDevis = Enfant<Text>(decompte.panelNumDevis.transform, "textNumDevis");
         decompte.inputNumDevis = Enfant<InputField>(decompte.panelNumDevis.transform, "inputNumDevis");
         decompte.panelAlerte.SetActive(false);
@@ -43,12 +43,18 @@ public static class Program
         return decompte;
     }
 
-    /// <summary>A new child object of parent holding a component T (Transform gives the object's own).</summary>
-    public static T Enfant<T>(Component parent, string nom) where T : Component, new()
+    /// <summary>A new child object of parent.</summary>
+    public static GameObject Objet(Component parent, string nom)
     {
         GameObject objet = new GameObject(nom);
         objet.transform.SetParent(parent.transform);
-        return typeof(T) == typeof(Transform) ? objet.GetComponent<T>() : objet.AddComponent<T>();
+        return objet;
+    }
+
+    /// <summary>A new child object of parent holding a component T.</summary>
+    public static T Enfant<T>(Component parent, string nom) where T : Component, new()
+    {
+        return Objet(parent, nom).AddComponent<T>();
     }
 
     public static poteau Poteau(Component cote, int palissadeFronton, int indice, int taille)
@@ -79,7 +85,7 @@ public static class Program
         nouveau.nomAccessoire = nom;
         foreach (bool actif in enfantsActifs)
         {
-            Enfant<Transform>(nouveau, "variante").gameObject.SetActive(actif);
+            Objet(nouveau, "variante").SetActive(actif);
         }
         return nouveau;
     }

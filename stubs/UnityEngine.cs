@@ -13,7 +13,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return objet; } }
         public Transform transform { get { return objet.transform; } }
 
-        public T GetComponent<T>() { return objet.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() { return objet.GetComponentsInChildren<T>(); }
 
         public T GetComponentInChildren<T>()
@@ -118,14 +117,13 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
         public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            a = 1;
         }
     }
 

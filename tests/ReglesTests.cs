@@ -259,10 +259,10 @@ public class ReglesTests : DossierPersonnel
         Program.Poteau(decompte.palissadeHaut, 0, 8, 4).bPareBallon = true;
         grille angleFilete = Program.Cadre(decompte.palissadeHaut, 0, 2, 3);
         angleFilete.bAngle = true;
-        Program.Enfant<Transform>(Program.Enfant<grilleparefilet45>(angleFilete, "filet45"), "bande");
+        Program.Objet(Program.Enfant<grilleparefilet45>(angleFilete, "filet45"), "bande");
         grille angleNu = Program.Cadre(decompte.palissadeHaut, 0, 2, 3);
         angleNu.bAngle = true;
-        Program.Enfant<Transform>(Program.Enfant<grilleparefilet140>(angleNu, "filet140"), "bande").gameObject.SetActive(false);
+        Program.Objet(Program.Enfant<grilleparefilet140>(angleNu, "filet140"), "bande").SetActive(false);
 
         string[] lignes = Compte(decompte);
 
