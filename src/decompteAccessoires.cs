@@ -69,10 +69,10 @@ public class decompteAccessoires : MonoBehaviour {
     private int hauteurMinimumPalissadeHaut = 3;
     private List<int> indicesEntretoisesPalissadeBas = new List<int>();
     private int hauteurMinimumPalissadeBas = 3;
-    private List<int> indicesEntretoisesPalissadeGauche = new List<int>();
+    private List<int> indicesEntretoisesFrontonGauche = new List<int>();
     private int hauteurMinimumFrontonGauche = 3;
-    private List<int> indicesEntretoisesPalissadeDroite = new List<int>();
-    private int hauteurMinimumFrontoneDroite = 3;
+    private List<int> indicesEntretoisesFrontonDroite = new List<int>();
+    private int hauteurMinimumFrontonDroite = 3;
 
     private int taillePoteauVolleyHaut = 2;
     private int taillePoteauVolleyBas = 2;
@@ -160,12 +160,12 @@ public class decompteAccessoires : MonoBehaviour {
         erreurEntretoise = false;
         indicesEntretoisesPalissadeHaut = new List<int>();
         indicesEntretoisesPalissadeBas = new List<int>();
-        indicesEntretoisesPalissadeGauche = new List<int>();
-        indicesEntretoisesPalissadeDroite = new List<int>();
+        indicesEntretoisesFrontonGauche = new List<int>();
+        indicesEntretoisesFrontonDroite = new List<int>();
         hauteurMinimumPalissadeHaut = 3;
         hauteurMinimumPalissadeBas = 3;
         hauteurMinimumFrontonGauche = 3;
-        hauteurMinimumFrontoneDroite = 3;
+        hauteurMinimumFrontonDroite = 3;
         taillePoteauVolleyHaut = 2;
         taillePoteauVolleyBas = 2;
         bPoteauVolleyDoubleHaut = false;
@@ -345,9 +345,9 @@ public class decompteAccessoires : MonoBehaviour {
                                 }
                                 break;
                             case 3:
-                                if (grilleActuelle.taille < hauteurMinimumFrontoneDroite)
+                                if (grilleActuelle.taille < hauteurMinimumFrontonDroite)
                                 {
-                                    hauteurMinimumFrontoneDroite = grilleActuelle.taille;
+                                    hauteurMinimumFrontonDroite = grilleActuelle.taille;
                                 }
                                 break;
                         }
@@ -519,10 +519,10 @@ public class decompteAccessoires : MonoBehaviour {
                             indicesEntretoisesPalissadeBas.Add(poteauActuel.indice);
                             break;
                         case 2:
-                            indicesEntretoisesPalissadeGauche.Add(poteauActuel.indice);
+                            indicesEntretoisesFrontonGauche.Add(poteauActuel.indice);
                             break;
                         case 3:
-                            indicesEntretoisesPalissadeDroite.Add(poteauActuel.indice);
+                            indicesEntretoisesFrontonDroite.Add(poteauActuel.indice);
                             break;
                     }
                 }
@@ -550,10 +550,10 @@ public class decompteAccessoires : MonoBehaviour {
                                 indicesEntretoisesPalissadeBas.Add(poteauActuel.indice);
                                 break;
                             case 2:
-                                indicesEntretoisesPalissadeGauche.Add(poteauActuel.indice);
+                                indicesEntretoisesFrontonGauche.Add(poteauActuel.indice);
                                 break;
                             case 3:
-                                indicesEntretoisesPalissadeDroite.Add(poteauActuel.indice);
+                                indicesEntretoisesFrontonDroite.Add(poteauActuel.indice);
                                 break;
                         }
                     }
@@ -1026,14 +1026,14 @@ public class decompteAccessoires : MonoBehaviour {
                 // place.
                 if (Global.angleType == 0)
                 {
-                    indicesEntretoisesPalissadeGauche.Add(1);
-                    indicesEntretoisesPalissadeGauche.Add(frontonGauche.tabBase.Length - 1);
+                    indicesEntretoisesFrontonGauche.Add(1);
+                    indicesEntretoisesFrontonGauche.Add(frontonGauche.tabBase.Length - 1);
                 }
             }
-            indicesEntretoisesPalissadeGauche.Sort();
+            indicesEntretoisesFrontonGauche.Sort();
 
-            ajouteEntretoise(indicesEntretoisesPalissadeGauche);
-            calculeSurfaceFilet(indicesEntretoisesPalissadeGauche, hauteurMinimumFrontonGauche, Global.hauteurPareBallonDefaut2, 2);
+            ajouteEntretoise(indicesEntretoisesFrontonGauche);
+            calculeSurfaceFilet(indicesEntretoisesFrontonGauche, hauteurMinimumFrontonGauche, Global.hauteurPareBallonDefaut2, 2);
         }
         if (Global.hauteurPareBallonDefaut3 > 0)
         {
@@ -1041,14 +1041,14 @@ public class decompteAccessoires : MonoBehaviour {
             {
                 if (Global.angleType == 0)
                 {
-                    indicesEntretoisesPalissadeDroite.Add(1);
-                    indicesEntretoisesPalissadeDroite.Add(frontonDroite.tabBase.Length - 1);
+                    indicesEntretoisesFrontonDroite.Add(1);
+                    indicesEntretoisesFrontonDroite.Add(frontonDroite.tabBase.Length - 1);
                 }
             }
-            indicesEntretoisesPalissadeDroite.Sort();
+            indicesEntretoisesFrontonDroite.Sort();
 
-            ajouteEntretoise(indicesEntretoisesPalissadeDroite);
-            calculeSurfaceFilet(indicesEntretoisesPalissadeDroite, hauteurMinimumFrontoneDroite, Global.hauteurPareBallonDefaut3, 3);
+            ajouteEntretoise(indicesEntretoisesFrontonDroite);
+            calculeSurfaceFilet(indicesEntretoisesFrontonDroite, hauteurMinimumFrontonDroite, Global.hauteurPareBallonDefaut3, 3);
         }
     }
 
@@ -1145,8 +1145,8 @@ public class decompteAccessoires : MonoBehaviour {
                     fronton Fronton = iCoteTerrain == 2 ? frontonGauche : frontonDroite;
                     poteaux = Fronton.GetComponentsInChildren<poteau>();
                     posObjects = Fronton.posObjets;
-                    grille[] listeCadresHaut = Fronton.GetComponentsInChildren<grille>();
-                    foreach (grille grilleActuelle in listeCadresHaut)
+                    grille[] listeCadres = Fronton.GetComponentsInChildren<grille>();
+                    foreach (grille grilleActuelle in listeCadres)
                     {
                         if (grilleActuelle.largeurGrille == 1)
                         {
@@ -1173,15 +1173,15 @@ public class decompteAccessoires : MonoBehaviour {
                 // posObjets.
                 if (iCoteTerrain <= 1 || Global.angleType!=0)
                 {
-                    foreach (poteau scriptPoito in poteaux)
+                    foreach (poteau poteauActuel in poteaux)
                     {
-                        if (scriptPoito.indice < iPremierPoteau)
+                        if (poteauActuel.indice < iPremierPoteau)
                         {
-                            iPremierPoteau = scriptPoito.indice;
+                            iPremierPoteau = poteauActuel.indice;
                         }
-                        if (scriptPoito.indice > iDernierPoteau)
+                        if (poteauActuel.indice > iDernierPoteau)
                         {
-                            iDernierPoteau = scriptPoito.indice;
+                            iDernierPoteau = poteauActuel.indice;
                         }
                     }
                     // The net length runs from the first to the last post in quarter-metre index
@@ -1388,15 +1388,15 @@ void redigerFichier()
         sr.WriteLine(";95743;;Courbe; " + nbCadresRond);
         sr.WriteLine(";95745;;Coté semi ouvert pour but; "+ nbCadresCotesBut[1]);
 
-        int nbVolleyHaut = 0;
+        int nbVolley = 0;
         if (Global.bVolley)
         {
-            nbVolleyHaut = 1;
+            nbVolley = 1;
             
         }
         sr.WriteLine("Poteaux Volley");
-        sr.WriteLine(";95620;;; "+nbVolleyHaut);
-        sr.WriteLine(";9.010207M;;1 filet de volleyball; "+nbVolleyHaut);
+        sr.WriteLine(";95620;;; "+nbVolley);
+        sr.WriteLine(";9.010207M;;1 filet de volleyball; "+nbVolley);
         sr.WriteLine("Portillon");
         sr.WriteLine(";95672M;Hauteur 1m;1m - 1 vantail; " + nbPortail[0]);
         sr.WriteLine(";95673M;Hauteur 2m;1m - 1 vantail; " + nbPortail[1]);
@@ -1671,13 +1671,13 @@ void redigerFichier()
         if (!Global.bAfficheFrontonsSeuls)
         {
             //nb volley + position des poteaux volley
-            int nbVolleyHaut = 0;
+            int nbVolley = 0;
             if (Global.bVolley)
             {
-                nbVolleyHaut = 1;
+                nbVolley = 1;
             }
 
-            if (nbVolleyHaut==1)
+            if (nbVolley==1)
             {
                 // When the two volley posts differ in height or in double flag, one line is
                 // written per side. When they match, a single line is written with quantity 2.
@@ -1705,7 +1705,7 @@ void redigerFichier()
                     {
                         codeVolley += "D";
                     }
-                    ecrireLigne(codeVolley, codeGalva, string.Empty, nbVolleyHaut);
+                    ecrireLigne(codeVolley, codeGalva, string.Empty, nbVolley);
 
                     codeVolley = "95620";
                     switch (taillePoteauVolleyHaut)
@@ -1727,7 +1727,7 @@ void redigerFichier()
                     {
                         codeVolley += "D";
                     }
-                    ecrireLigne(codeVolley, codeGalva, string.Empty, nbVolleyHaut);
+                    ecrireLigne(codeVolley, codeGalva, string.Empty, nbVolley);
                 }
                 else
                 {
@@ -1760,11 +1760,11 @@ void redigerFichier()
             // 12.
             if (frontonDroite.posObjets<=12)
             {
-                ecrireLigne("F.010207M", string.Empty, string.Empty, nbVolleyHaut);
+                ecrireLigne("F.010207M", string.Empty, string.Empty, nbVolley);
             }
             else
             {
-                ecrireLigne("F.010307M", string.Empty, string.Empty, nbVolleyHaut);
+                ecrireLigne("F.010307M", string.Empty, string.Empty, nbVolley);
             }
             ecrireLigne("95672M", "GP", string.Empty, nbPortail[0]);
             ecrireLigne("95673M", "GP", string.Empty, nbPortail[1]);
