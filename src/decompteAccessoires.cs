@@ -358,8 +358,6 @@ public class decompteAccessoires : MonoBehaviour {
                         {
                             if(grilleActuelle.bAngle)
                             {
-                                int iCoteTerrain = grilleActuelle.palissadeFronton;
-                               
                                 grilleparefilet45 scriptFilet45 = grilleActuelle.GetComponentInChildren<grilleparefilet45>();
                                 grilleparefilet140 scriptFilet140 = grilleActuelle.GetComponentInChildren<grilleparefilet140>();
                                 // The corner only counts as netted when at least one child of a
@@ -1243,8 +1241,8 @@ public class decompteAccessoires : MonoBehaviour {
     {
         // The name is built from the postcode, phone and current time down to the second. An
         // existing file with that name is left as it is and nothing is written.
-        fileName = "" + accueil.CodePostal + "-+" + accueil.international + accueil.telephone + "--" + System.DateTime.Now.ToString("dd-MM-yyyy") + "--a--" + System.DateTime.Now.ToString("HH") + "h" + System.DateTime.Now.ToString("mm") + "mn" + System.DateTime.Now.ToString("ss") + "s" + ".csv";
-        string path = filePath +string.Empty + fileName;
+        fileName = accueil.CodePostal + "-+" + accueil.international + accueil.telephone + "--" + System.DateTime.Now.ToString("dd-MM-yyyy") + "--a--" + System.DateTime.Now.ToString("HH") + "h" + System.DateTime.Now.ToString("mm") + "mn" + System.DateTime.Now.ToString("ss") + "s" + ".csv";
+        string path = filePath + fileName;
         if (File.Exists(path))
         {
             Debug.Log(path + " existe déjà.");
@@ -1291,12 +1289,11 @@ void redigerFichier()
         sr.WriteLine("---------------------------");
         sr.WriteLine("---------------------------");
         sr.WriteLine("---------------------------");
-        int[] listPoteaux = nbPoteaux;
         sr.WriteLine("Catégorie; Ref;Complément;Désignation;Qté");
         sr.WriteLine("Poteaux simples");
-        sr.WriteLine(";95720;;1m; " + listPoteaux[0]);
-        sr.WriteLine(";95721;;2m; " + listPoteaux[1]);
-        sr.WriteLine(";95722;;3m; " + listPoteaux[2]);
+        sr.WriteLine(";95720;;1m; " + nbPoteaux[0]);
+        sr.WriteLine(";95721;;2m; " + nbPoteaux[1]);
+        sr.WriteLine(";95722;;3m; " + nbPoteaux[2]);
         sr.WriteLine(";95723;;4m; "+nbPoteaux[3]);
         sr.WriteLine(";95724;;5m; "+nbPoteaux[4]);
         sr.WriteLine(";95725;;6m; "+nbPoteaux[5]);
@@ -1450,7 +1447,7 @@ void redigerFichier()
     void ecrireFichierNEW(string numDevis)
     {
         fileName = "devis_" + numDevis + ".txt";
-        string path = filePath +string.Empty + fileName;
+        string path = filePath + fileName;
         
         //on écrit le fichier
         sr = new StreamWriter(path);
@@ -1485,12 +1482,10 @@ void redigerFichier()
         sr.WriteLine("95500;" + platine_scellement + ";1.000");
 
         //code galva
-        string codeGalva = string.Empty;
-        int[] listPoteaux = nbPoteaux;
-        codeGalva = !Global.bPoteauxGalva ? "GP" : "G";
-        ecrireLigne("95720", codeGalva, string.Empty, listPoteaux[0]);
-        ecrireLigne("95721", codeGalva, string.Empty, listPoteaux[1]);
-        ecrireLigne("95722", codeGalva, string.Empty, listPoteaux[2]);
+        string codeGalva = !Global.bPoteauxGalva ? "GP" : "G";
+        ecrireLigne("95720", codeGalva, string.Empty, nbPoteaux[0]);
+        ecrireLigne("95721", codeGalva, string.Empty, nbPoteaux[1]);
+        ecrireLigne("95722", codeGalva, string.Empty, nbPoteaux[2]);
         ecrireLigne("95723", codeGalva, string.Empty, nbPoteaux[3]);
         ecrireLigne("95724", codeGalva, string.Empty, nbPoteaux[4]);
         ecrireLigne("95725", codeGalva, string.Empty, nbPoteaux[5]);
@@ -1591,16 +1586,13 @@ void redigerFichier()
 
 
         //grilles
-        int[] cadresAcier = nbCadresAcier;
-        
-        ecrireLigne("95740", "GP", string.Empty, cadresAcier[0]);
-        ecrireLigne("95741", "GP", string.Empty, cadresAcier[1]);
-        ecrireLigne("95742", "GP", string.Empty, cadresAcier[2]);
+        ecrireLigne("95740", "GP", string.Empty, nbCadresAcier[0]);
+        ecrireLigne("95741", "GP", string.Empty, nbCadresAcier[1]);
+        ecrireLigne("95742", "GP", string.Empty, nbCadresAcier[2]);
         ecrireLigne("95740", "G", string.Empty, nbCadresGalva2018[0]);
         ecrireLigne("95741", "G", string.Empty, nbCadresGalva2018[1]);
         ecrireLigne("95742", "G", string.Empty, nbCadresGalva2018[2]);
 
-        int[] boisACier = nbCadresBois;
         int[] boisACier2 = new int[3];
         int[] boisAcierGalva = nbCadresBoisGalva;
         int[] boisAcierGalva2 = new int[3];
@@ -1612,9 +1604,9 @@ void redigerFichier()
             boisAcierGalva = new int[3];
             boisAcierGalva2 = nbCadresBoisGalva;
         }
-        ecrireLigne("95750", "GP", "PIN", boisACier[0]);
-        ecrireLigne("95751", "GP", "PIN", boisACier[1]);
-        ecrireLigne("95752", "GP", "PIN", boisACier[2]);
+        ecrireLigne("95750", "GP", "PIN", nbCadresBois[0]);
+        ecrireLigne("95751", "GP", "PIN", nbCadresBois[1]);
+        ecrireLigne("95752", "GP", "PIN", nbCadresBois[2]);
         ecrireLigne("95750", "GP", "ROBI", boisACier2[0]);
         ecrireLigne("95751", "GP", "ROBI", boisACier2[1]);
         ecrireLigne("95752", "GP", "ROBI", boisACier2[2]);
@@ -1636,8 +1628,7 @@ void redigerFichier()
         ecrireLigne("95743", "G", string.Empty, nbCadresRondGalva);
 
         int nbFilets = Global.bButPanierBasketPrincipalGauche ? 1 : 0;
-        int nbFilets2 = Global.bButPanierBasketPrincipalDroite ? 1 : 0;
-        nbFilets += nbFilets2;
+        nbFilets += Global.bButPanierBasketPrincipalDroite ? 1 : 0;
         if(nbFilets>0)
         {
             ecrireLigne("95537M", codeGalva, string.Empty, nbFilets);
@@ -1785,9 +1776,8 @@ void redigerFichier()
         // One basket net is ordered for each main goal basket, goal basket, Brazilian-goal basket,
         // palisade basket and slot-3 Brazilian goal.
         ecrireLigne("F.3641.01", string.Empty, string.Empty, nbFilets + nbPanierBasketBut + nbBasketButBresilien + nbPanierBasketPalissade + nbButsBresilien[3]);
-        string platine_scellement2 = Global.bPlatine ? "PT" : "SC";
-        ecrireLigne("95631", codeGalva, platine_scellement2, nbAssisDebout);
-        ecrireLigne("95632", codeGalva, platine_scellement2, nbAssisDeboutDroit);
+        ecrireLigne("95631", codeGalva, platine_scellement, nbAssisDebout);
+        ecrireLigne("95632", codeGalva, platine_scellement, nbAssisDeboutDroit);
         ecrireLigne("95640", codeGalva, string.Empty, nbPoubelle);
         ecrireLigne("76200", codeGalva, string.Empty, nbAppuiVelo);
         ecrireLigne("95652", string.Empty, string.Empty, nbRackVelo);
