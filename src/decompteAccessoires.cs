@@ -1310,10 +1310,10 @@ void redigerFichier()
         sr.WriteLine("Filet de protection (m²)");
         // Same allowance as the order file: one extra square metre on a nonzero area, then rounded
         // up.
-        float temporaire140 = surfaceFilet140 != 0 ? surfaceFilet140 + 1 : surfaceFilet140;
-        float temporaire45 = surfaceFilet45 != 0 ? surfaceFilet45 + 1 : surfaceFilet45;
-        sr.WriteLine(";95600;;Maille 140; " + Mathf.Ceil(temporaire140));
-        sr.WriteLine(";95601;;Maille 45; " + Mathf.Ceil(temporaire45));
+        float surface140AvecMarge = surfaceFilet140 != 0 ? surfaceFilet140 + 1 : surfaceFilet140;
+        float surface45AvecMarge = surfaceFilet45 != 0 ? surfaceFilet45 + 1 : surfaceFilet45;
+        sr.WriteLine(";95600;;Maille 140; " + Mathf.Ceil(surface140AvecMarge));
+        sr.WriteLine(";95601;;Maille 45; " + Mathf.Ceil(surface45AvecMarge));
         sr.WriteLine("Entretoise");
 
         if (!Global.bEntretoiseVisible)
@@ -1339,39 +1339,39 @@ void redigerFichier()
             sr.WriteLine(";95774;;6m; " + nbEntretoises[10]);
         }
 
-        int[] cadresAcier = new int[3];
-        int[] cadresAcier2 = nbCadresAcier;
+        int[] cadresAcierBrut = new int[3];
+        int[] cadresAcierPoudre = nbCadresAcier;
         // Grid colour index 9 moves the steel frames to the raw galvanised section. Otherwise they
         // go to the powder section.
         if (scriptCouleurs.indiceCouleurGrilles == 9)
         {
-            cadresAcier = nbCadresAcier;
-            cadresAcier2 = new int[3];
+            cadresAcierBrut = nbCadresAcier;
+            cadresAcierPoudre = new int[3];
         }
         sr.WriteLine("Cadres acier barreaudés galva brut");
-        sr.WriteLine(";95740;;1m; " + cadresAcier[0]);
-        sr.WriteLine(";95741;;1m50; "+cadresAcier[1]);
-        sr.WriteLine(";95742;;2m; "+cadresAcier[2]);
+        sr.WriteLine(";95740;;1m; " + cadresAcierBrut[0]);
+        sr.WriteLine(";95741;;1m50; "+cadresAcierBrut[1]);
+        sr.WriteLine(";95742;;2m; "+cadresAcierBrut[2]);
         sr.WriteLine("Cadres acier barreaudés galva poudre");
-        sr.WriteLine(";95740;GP;1m; " + cadresAcier2[0]);
-        sr.WriteLine(";95741;GP;1m50; " + cadresAcier2[1]);
-        sr.WriteLine(";95742;GP;2m; " + cadresAcier2[2]);
-        int[] cadresBois = nbCadresBois;
-        int[] cadresBois2 = new int[3];
+        sr.WriteLine(";95740;GP;1m; " + cadresAcierPoudre[0]);
+        sr.WriteLine(";95741;GP;1m50; " + cadresAcierPoudre[1]);
+        sr.WriteLine(";95742;GP;2m; " + cadresAcierPoudre[2]);
+        int[] cadresBoisPin = nbCadresBois;
+        int[] cadresBoisExotique = new int[3];
         // Wood colour index 1 moves the wood frames from the pine section to the exotic section.
         if (scriptCouleurs.indiceCouleurBois == 1)
         {
-            cadresBois = new int[3];
-            cadresBois2 = nbCadresBois;
+            cadresBoisPin = new int[3];
+            cadresBoisExotique = nbCadresBois;
         }
         sr.WriteLine("Cadres acier/bois pin classe IV");
-        sr.WriteLine(";95750;PIN;1m; " + cadresBois[0]);
-        sr.WriteLine(";95751;PIN;1m50; " + cadresBois[1]);
-        sr.WriteLine(";95752;PIN;2m; " + cadresBois[2]);
+        sr.WriteLine(";95750;PIN;1m; " + cadresBoisPin[0]);
+        sr.WriteLine(";95751;PIN;1m50; " + cadresBoisPin[1]);
+        sr.WriteLine(";95752;PIN;2m; " + cadresBoisPin[2]);
         sr.WriteLine("Cadres acier/bois exotique");
-        sr.WriteLine(";95750;;1m; "+ cadresBois2[0]);
-        sr.WriteLine(";95751;;1m50; " + cadresBois2[1]);
-        sr.WriteLine(";95752;;2m; " + cadresBois2[2]);
+        sr.WriteLine(";95750;;1m; "+ cadresBoisExotique[0]);
+        sr.WriteLine(";95751;;1m50; " + cadresBoisExotique[1]);
+        sr.WriteLine(";95752;;2m; " + cadresBoisExotique[2]);
 
         sr.WriteLine("Cadres acier/plastique recyclé");
         sr.WriteLine(";95754;;1m; " + nbCadresPlastique[0]);
@@ -1497,19 +1497,19 @@ void redigerFichier()
         ecrireLigne("95763", codeGalva, string.Empty, nbJambesForce);
 
         //filets
-        float temporaire140 = surfaceFilet140 != 0 ? surfaceFilet140 + 1 : surfaceFilet140;
-        float temporaire45 = surfaceFilet45 != 0 ? surfaceFilet45 + 1 : surfaceFilet45;
+        float surface140AvecMarge = surfaceFilet140 != 0 ? surfaceFilet140 + 1 : surfaceFilet140;
+        float surface45AvecMarge = surfaceFilet45 != 0 ? surfaceFilet45 + 1 : surfaceFilet45;
         if (!erreurEntretoise)
         {
             // When any mesh-45 area exists, the whole net area, both meshes together, is ordered
             // under the mesh-45 reference. Otherwise only mesh 140 is written.
-            if (temporaire45 <= 0)
+            if (surface45AvecMarge <= 0)
             {
-                ecrireLigne("95600", string.Empty, string.Empty, Mathf.Ceil(temporaire140));
+                ecrireLigne("95600", string.Empty, string.Empty, Mathf.Ceil(surface140AvecMarge));
             }
             else
             {
-                ecrireLigne("95601", string.Empty, string.Empty, Mathf.Ceil(temporaire45 + temporaire140));
+                ecrireLigne("95601", string.Empty, string.Empty, Mathf.Ceil(surface45AvecMarge + surface140AvecMarge));
             }
 
             if (Global.bEntretoiseVisible)
@@ -1529,8 +1529,8 @@ void redigerFichier()
         }
         else
         {
-            ecrireLigne("95600", string.Empty, string.Empty, Mathf.Ceil(temporaire140));
-            ecrireLigne("95601", string.Empty, string.Empty, Mathf.Ceil(temporaire45));
+            ecrireLigne("95600", string.Empty, string.Empty, Mathf.Ceil(surface140AvecMarge));
+            ecrireLigne("95601", string.Empty, string.Empty, Mathf.Ceil(surface45AvecMarge));
 
             if (Global.bEntretoiseVisible)
             {
@@ -1593,30 +1593,30 @@ void redigerFichier()
         ecrireLigne("95741", "G", string.Empty, nbCadresGalva2018[1]);
         ecrireLigne("95742", "G", string.Empty, nbCadresGalva2018[2]);
 
-        int[] boisACier2 = new int[3];
-        int[] boisAcierGalva = nbCadresBoisGalva;
-        int[] boisAcierGalva2 = new int[3];
+        int[] cadresBoisRobi = new int[3];
+        int[] cadresBoisGalvaPin = nbCadresBoisGalva;
+        int[] cadresBoisGalvaRobi = new int[3];
 
         // Wood colour index 1 moves the galvanised wood frames to the ROBI lines. The
         // powder-coated wood frames stay on PIN.
         if (scriptCouleurs.indiceCouleurBois == 1)
         {
-            boisAcierGalva = new int[3];
-            boisAcierGalva2 = nbCadresBoisGalva;
+            cadresBoisGalvaPin = new int[3];
+            cadresBoisGalvaRobi = nbCadresBoisGalva;
         }
         ecrireLigne("95750", "GP", "PIN", nbCadresBois[0]);
         ecrireLigne("95751", "GP", "PIN", nbCadresBois[1]);
         ecrireLigne("95752", "GP", "PIN", nbCadresBois[2]);
-        ecrireLigne("95750", "GP", "ROBI", boisACier2[0]);
-        ecrireLigne("95751", "GP", "ROBI", boisACier2[1]);
-        ecrireLigne("95752", "GP", "ROBI", boisACier2[2]);
+        ecrireLigne("95750", "GP", "ROBI", cadresBoisRobi[0]);
+        ecrireLigne("95751", "GP", "ROBI", cadresBoisRobi[1]);
+        ecrireLigne("95752", "GP", "ROBI", cadresBoisRobi[2]);
 
-        ecrireLigne("95750", "G", "PIN", boisAcierGalva[0]);
-        ecrireLigne("95751", "G", "PIN", boisAcierGalva[1]);
-        ecrireLigne("95752", "G", "PIN", boisAcierGalva[2]);
-        ecrireLigne("95750", "G", "ROBI", boisAcierGalva2[0]);
-        ecrireLigne("95751", "G", "ROBI", boisAcierGalva2[1]);
-        ecrireLigne("95752", "G", "ROBI", boisAcierGalva2[2]);
+        ecrireLigne("95750", "G", "PIN", cadresBoisGalvaPin[0]);
+        ecrireLigne("95751", "G", "PIN", cadresBoisGalvaPin[1]);
+        ecrireLigne("95752", "G", "PIN", cadresBoisGalvaPin[2]);
+        ecrireLigne("95750", "G", "ROBI", cadresBoisGalvaRobi[0]);
+        ecrireLigne("95751", "G", "ROBI", cadresBoisGalvaRobi[1]);
+        ecrireLigne("95752", "G", "ROBI", cadresBoisGalvaRobi[2]);
 
         ecrireLigne("95754", "GP", string.Empty, nbCadresPlastique[0]);
         ecrireLigne("95755", "GP", string.Empty, nbCadresPlastique[1]);
