@@ -52,7 +52,7 @@ public class decompteAccessoires : MonoBehaviour {
 
     private string filePath;
     private string fileName;
-    private System.IO.StreamWriter sr;
+    private StreamWriter sr;
     public majUIcouleurs scriptCouleurs;
     public piste scriptPiste;
     private string platine = "non";
@@ -1250,7 +1250,7 @@ public class decompteAccessoires : MonoBehaviour {
         else
         {
             //on écrit le fichier
-            sr = new System.IO.StreamWriter(path);
+            sr = new StreamWriter(path);
             redigerFichier();
             sr.Close();
             ContainerAlerte.alpha = 1;
